@@ -31,10 +31,10 @@ void battle()
 		Engine.Frame();
 		if (f % 50 != 0) continue;
 		Vector3 ship = s.gg.transform.position;
-		int shots = GameObject.FindGameObjectsWithTag("simple_bullet").Length + GameObject.FindGameObjectsWithTag("fire").Length;
+		int shots = new[] { typeof(simple_bullet_s), typeof(fire_bullet_s), typeof(electro_bullet_s), typeof(laser_bullet_s) }.Sum(t => UnityEngine.Object.FindObjectsOfType(t).Length);
 		string bars = string.Join(" ", Engine.draws.Select(d => d.texture.name + "=" + d.rect.width.ToString("F0")));
 		Console.WriteLine($"frame {f}: ship z={ship.z:F1} y={ship.y:F1} hp={s.gg.hp} lives={s.gg.life_level} weapon={s.gg.weapon_type} energy={s.gg.energy:F2} money={s.gg.money} " +
-			$"boss={(s.boss == null ? "gone" : s.boss.hp.ToString("F3"))} shots={shots} enemy_bullets={GameObject.FindGameObjectsWithTag("enemy").Length} " +
+			$"boss={(s.boss == null ? "gone" : s.boss.hp.ToString("F3"))} shots={shots} enemy_bullets={UnityEngine.Object.FindObjectsOfType(typeof(enemy_bullet_s)).Length} " +
 			$"back={s.camera.camera.backgroundColor} hud=[{bars}]");
 	}
 }
