@@ -9,9 +9,9 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, WindowsEditor }
+	public enum RuntimePlatform { Android, WindowsPlayer, WindowsEditor }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public enum KeyCode { Escape }
 
@@ -126,7 +126,6 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		public static readonly List<string> log = new List<string>();
 		public static readonly List<Draw> draws = new List<Draw>();
-		public static int frame;
 
 		public static void Log(string message)
 		{
@@ -141,7 +140,6 @@ namespace UnityEngine
 			pending_destroys.Clear();
 			log.Clear();
 			draws.Clear();
-			frame = 0;
 			PlayerPrefs.DeleteAll();
 			Input.touches = new Touch[0];
 			Input.keys_down.Clear();
@@ -189,7 +187,6 @@ namespace UnityEngine
 		// FixedUpdate, Update and OnGUI on enabled scripts, then the frame's destroys and level load.
 		public static void Frame()
 		{
-			frame++;
 			List<MonoBehaviour> scripts = scene.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour script in scripts) {
 				if (!script.started && script.enabled) {

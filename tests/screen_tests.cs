@@ -17,7 +17,7 @@ public class screen_tests
 		var shown = new List<string>();
 		int frame = 0;
 		while (Application.loadedLevelName != "base_menu" && frame < 1000) {
-			Engine.Frame();
+			world.run(1);
 			frame++;
 			string logo = Engine.draws[0].texture?.name;
 			if (Engine.draws[1].texture.name == "black" && Engine.draws[1].color.a <= 0 && !shown.Contains(logo)) shown.Add(logo);

@@ -33,9 +33,16 @@ static class world
 		return without(s, s.boss, s.rocket, s.plane);
 	}
 
+	// One frame; a script that threw fails the test (the engine only logs it).
+	static void one_frame()
+	{
+		Engine.Frame();
+		Assert.DoesNotContain(Engine.log, line => line.Contains("Exception"));
+	}
+
 	public static void run(int frames)
 	{
-		for (int i = 0; i < frames; i++) Engine.Frame();
+		for (int i = 0; i < frames; i++) one_frame();
 	}
 
 	public static GameObject[] named(string name)
@@ -54,7 +61,7 @@ static class world
 		var seen = new HashSet<GameObject>(named(name));
 		var at = new List<int>();
 		for (int frame = 1; frame <= frames; frame++) {
-			Engine.Frame();
+			one_frame();
 			foreach (GameObject go in named(name)) {
 				if (seen.Add(go)) at.Add(frame);
 			}
@@ -65,7 +72,7 @@ static class world
 	// Runs frames until an object of that name is in the scene.
 	public static GameObject wait_for(string name)
 	{
-		for (int i = 0; i < 2000 && named(name).Length == 0; i++) Engine.Frame();
+		for (int i = 0; i < 2000 && named(name).Length == 0; i++) one_frame();
 		return named(name).First();
 	}
 
@@ -75,7 +82,7 @@ static class world
 		float before = 0, after = go.transform.position.z;
 		while (go != null) {
 			before = after;
-			Engine.Frame();
+			one_frame();
 			after = go.transform.position.z;
 		}
 		return (before, after);
