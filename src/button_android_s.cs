@@ -109,6 +109,7 @@ public class button_android_s : MonoBehaviour
 			}
 			if (activate == 1)
 			{
+				scale = 1;
 				i = 0;
 				while (i < Input.touchCount)
 				{
@@ -128,8 +129,8 @@ public class button_android_s : MonoBehaviour
 					i++;
 				}
 			}
-			// Mouse hover and click work only on Windows player or editor; elsewhere scale keeps
-			// its last value.
+			// Mouse hover and click work only on Windows player or editor; elsewhere only touches
+			// set scale.
 			if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
 			{
 				if ((float)Screen.height - Input.mousePosition.y > y && (float)Screen.height - Input.mousePosition.y < y + height && Input.mousePosition.x > x && Input.mousePosition.x < x + width)

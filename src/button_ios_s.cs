@@ -105,6 +105,7 @@ public class button_ios_s : MonoBehaviour
 			}
 			if (activate == 1)
 			{
+				scale = 1;
 				i = 0;
 				while (i < Input.touchCount)
 				{

@@ -441,7 +441,7 @@ public class gg_s : MonoBehaviour
 			is_pressed = false;
 			@base.transform.rotation = Quaternion.Slerp(@base.transform.rotation, Quaternion.Euler(0, 0, -45), 0.05f);
 		}
-		else is_pressed = true;
+		else if (my_speed_y >= -1) is_pressed = true;
 		
 		if (is_pressed == true) @base.transform.rotation = Quaternion.Slerp(@base.transform.rotation, Quaternion.Euler(0,0,0), 0.05f);
 		
@@ -455,7 +455,7 @@ public class gg_s : MonoBehaviour
 			is_pressed2 = false;
 			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(-10, 0, 0), 0.05f);
 		}
-		else is_pressed2 = true;
+		else if (my_speed_z >= -1) is_pressed2 = true;
 		
 		if (is_pressed2 == true) transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0,0,0), 0.05f);
 		

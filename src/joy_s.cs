@@ -17,10 +17,10 @@ public class joy_s : MonoBehaviour
 	
 	public virtual void Start() {
 		my_camera = GameObject.Find("camera");
-		// A higher sensitivity raises slide_value and lowers smooth. smooth has to stay above
-		// zero, or the easing divides by zero or flips sign.
+		// A higher sensitivity raises slide_value and smooth. smooth has to stay above zero, or
+		// the easing divides by zero or flips sign.
 		slide_value = UnityBuiltins.parseFloat(PlayerPrefs.GetString("sens_value")) * 1.5f;
-		smooth = smooth - slide_value * 2;
+		smooth = smooth + slide_value * 2;
 	}
 	
 	float finger = 0;

@@ -97,5 +97,7 @@ public void play(){
 ////////////////////////////////////////////
 public void enemy_collision(){
 	Destroy(gameObject);
+	Destroy(right_plane);
+	Destroy(left_plane);
 }
 }

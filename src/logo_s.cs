@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using Boo.Lang.Runtime;
 using UnityEngine;
@@ -31,7 +32,7 @@ public class logo_s : MonoBehaviour
 
 	private int two = 0;
 
-	public virtual void Start()
+	public virtual IEnumerator Start()
 	{
 		alpha = 1;
 		// Cuts dataPath back to its last "/", giving its parent folder (no trailing slash).
@@ -46,12 +47,17 @@ public class logo_s : MonoBehaviour
 		if (File.Exists(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(path, "/logo"), "/"), "fgd1024black.jpg")))
 		{
 			one = 1;
-			logo1 = new _WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("file://", path), "/logo"), "/"), "fgd1024black.jpg")).texture;
+			_WWW www1 = new _WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("file://", path), "/logo"), "/"), "fgd1024black.jpg"));
+			// The file loads in the background; its texture is read once the load is done.
+			yield return www1;
+			logo1 = www1.texture;
 		}
 		if (File.Exists(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(path, "/logo"), "/"), "gt1024.jpg")))
 		{
 			two = 1;
-			logo2 = new _WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("file://", path), "/logo"), "/"), "gt1024.jpg")).texture;
+			_WWW www2 = new _WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("file://", path), "/logo"), "/"), "gt1024.jpg"));
+			yield return www2;
+			logo2 = www2.texture;
 		}
 		// With no first logo, rel starts at 270 and skips straight to the second logo's fade.
 		if (one == 0)

@@ -2,6 +2,7 @@
 // files, immediate-mode GUI) and the engine's frame loop. There is no window and no renderer: the host
 // sets the input and reads back the GUI draws of each frame.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -79,15 +80,21 @@ namespace UnityEngine
 		public static void DeleteAll() { values.Clear(); }
 	}
 
+	// A load runs in the background and is done from the next frame on; until then texture gives
+	// an empty image, as the engine does. A coroutine that yields it goes on once it is done.
 	public class WWW
 	{
 		readonly string url;
+		readonly int started_frame = Engine.frame_count;
 
 		public WWW(string url) { this.url = url; }
+
+		internal bool isDone { get { return Engine.frame_count > started_frame; } }
 
 		public Texture2D texture
 		{
 			get {
+				if (!isDone) return new Texture2D("");
 				string path = url.Substring("file://".Length);
 				return new Texture2D(Path.GetFileName(path)) { bytes = File.ReadAllBytes(path) };
 			}
@@ -126,6 +133,8 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		public static readonly List<string> log = new List<string>();
 		public static readonly List<Draw> draws = new List<Draw>();
+		static readonly List<(MonoBehaviour, IEnumerator)> coroutines = new List<(MonoBehaviour, IEnumerator)>();
+		internal static int frame_count;
 
 		public static void Log(string message)
 		{
@@ -140,6 +149,7 @@ namespace UnityEngine
 			pending_destroys.Clear();
 			log.Clear();
 			draws.Clear();
+			coroutines.Clear();
 			PlayerPrefs.DeleteAll();
 			Input.touches = new Touch[0];
 			Input.keys_down.Clear();
@@ -170,34 +180,52 @@ namespace UnityEngine
 			return method;
 		}
 
-		static void Call(MonoBehaviour script, string name)
+		static object Call(MonoBehaviour script, string name)
 		{
 			MethodInfo method = Method(script.GetType(), name);
-			if (method == null) return;
+			if (method == null) return null;
 			try {
-				method.Invoke(script, null);
+				return method.Invoke(script, null);
 			} catch (TargetInvocationException e) {
 				Exception inner = e;
 				while (inner is TargetInvocationException) inner = inner.InnerException;
 				Log(inner.GetType().Name + " in " + script.GetType().Name + "." + name + ": " + inner.Message);
+				return null;
+			}
+		}
+
+		// Runs a coroutine on to its next yield; it stays while it has more to run.
+		static void Resume(MonoBehaviour script, IEnumerator routine)
+		{
+			try {
+				if (routine.MoveNext()) coroutines.Add((script, routine));
+			} catch (Exception e) {
+				Log(e.GetType().Name + " in " + script.GetType().Name + " coroutine: " + e.Message);
 			}
 		}
 
 		// Start for scripts not yet started (objects made during a frame start in the next), then
-		// FixedUpdate, Update and OnGUI on enabled scripts, then the frame's destroys and level load.
+		// FixedUpdate and Update on enabled scripts, the coroutines whose WWW is done, OnGUI, then
+		// the frame's destroys and level load.
 		public static void Frame()
 		{
+			frame_count++;
 			List<MonoBehaviour> scripts = scene.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour script in scripts) {
 				if (!script.started && script.enabled) {
 					script.started = true;
-					Call(script, "Start");
+					if (Call(script, "Start") is IEnumerator routine) Resume(script, routine);
 				}
 			}
 			foreach (string phase in new[] { "FixedUpdate", "Update" }) {
 				foreach (MonoBehaviour script in scripts) {
 					if (script.started && script.enabled) Call(script, phase);
 				}
+			}
+			foreach ((MonoBehaviour script, IEnumerator routine) in coroutines.ToList()) {
+				if (!script.destroyed && routine.Current is WWW www && !www.isDone) continue;
+				coroutines.Remove((script, routine));
+				if (!script.destroyed) Resume(script, routine);
 			}
 			draws.Clear();
 			foreach (MonoBehaviour script in scripts) {

@@ -115,5 +115,14 @@ public class bullet_tests
 		Assert.True(laser == null);
 		Assert.Empty(world.named("right_plane"));
 		Assert.Empty(world.named("laser_ring(Clone)"));
+
+		s.gg.weapon_type = 3;
+		s.gg.energy = 1;
+		laser = world.script<laser_bullet_s>(world.wait_for("laser_bullet(Clone)"));
+		world.run(1);
+		GameObject left = laser.left_plane, right = laser.right_plane;
+		laser.gameObject.SendMessage("enemy_collision");
+		world.run(1);
+		Assert.True(laser == null && left == null && right == null);
 	}
 }

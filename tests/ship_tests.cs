@@ -38,10 +38,12 @@ public class ship_tests
 		Assert.Equal(koeff, s.gg.boss_koeff);
 	}
 
-	[Fact]
-	public void a_touch_drag_steers_the_ship_and_the_camera_follows_and_shakes()
+	[Theory]
+	[InlineData("sens_value=0.05")]
+	[InlineData("sens_value=0.5")]
+	public void a_touch_drag_steers_the_ship_and_the_camera_follows_and_shakes(string sensitivity)
 	{
-		var s = world.ship();
+		var s = world.ship(sensitivity);
 		world.run(2);
 		for (int i = 0; i <= 10; i++) {
 			Input.touches = new[] { new Touch { position = new Vector2(400 + 10 * i, 240 + 10 * i), phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved } };
@@ -52,6 +54,7 @@ public class ship_tests
 		world.run(150);
 		Vector3 ship = s.gg.transform.position;
 		Assert.True(ship.z > 10 && ship.y > 10);
+		Assert.Equal(0, world.script<joy_s>(s.gg.gameObject).return_x, 3);
 		Assert.Equal(ship.y / 2, s.camera.transform.position.y, 1);
 
 		s.gg.quake = 3;
