@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.IO;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
-
-using _WWW = UnityEngine.WWW;
 
 /// <summary>
 /// Splash screen showing up to two logo images from a "logo" folder beside the data folder, faded
@@ -44,18 +41,18 @@ public class logo_s : MonoBehaviour
 				break;
 			}
 		}
-		if (File.Exists(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(path, "/logo"), "/"), "fgd1024black.jpg")))
+		if (File.Exists(path + "/logo" + "/" + "fgd1024black.jpg"))
 		{
 			one = 1;
-			_WWW www1 = new _WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("file://", path), "/logo"), "/"), "fgd1024black.jpg"));
+			WWW www1 = new WWW("file://" + path + "/logo" + "/" + "fgd1024black.jpg");
 			// The file loads in the background; its texture is read once the load is done.
 			yield return www1;
 			logo1 = www1.texture;
 		}
-		if (File.Exists(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(path, "/logo"), "/"), "gt1024.jpg")))
+		if (File.Exists(path + "/logo" + "/" + "gt1024.jpg"))
 		{
 			two = 1;
-			_WWW www2 = new _WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("file://", path), "/logo"), "/"), "gt1024.jpg"));
+			WWW www2 = new WWW("file://" + path + "/logo" + "/" + "gt1024.jpg");
 			yield return www2;
 			logo2 = www2.texture;
 		}

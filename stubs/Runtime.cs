@@ -1,17 +1,6 @@
-// Stand-in for the two small runtime libraries the Unity scripts use (Boo.Lang and UnityScript.Lang),
-// which no registry serves: only the members src/ calls.
+// Stand-in for the small runtime library the Unity scripts use (UnityScript.Lang), which no registry
+// serves: only the members src/ calls.
 using System.Globalization;
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string lhs, string rhs)
-		{
-			return lhs + rhs;
-		}
-	}
-}
 
 namespace UnityScript.Lang
 {
