@@ -75,8 +75,4 @@ public class bonus_plane_s : MonoBehaviour
 		}
 		return result;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

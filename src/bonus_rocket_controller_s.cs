@@ -76,8 +76,4 @@ public class bonus_rocket_controller_s : MonoBehaviour
 	{
 		enabled = true;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

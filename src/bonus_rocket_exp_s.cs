@@ -125,8 +125,4 @@ public class bonus_rocket_exp_s : MonoBehaviour
 		GUI.color = new Color(1, 1, 1, alpha);
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), white);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

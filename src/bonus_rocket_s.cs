@@ -79,8 +79,4 @@ public class bonus_rocket_s : MonoBehaviour
 		}
 		return result;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

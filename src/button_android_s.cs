@@ -164,8 +164,4 @@ public class button_android_s : MonoBehaviour
 	{
 		Application.OpenURL("http://games.example/androidstatic/adv_27.html");
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -158,8 +158,4 @@ public class button_ios_s : MonoBehaviour
 	{
 		Application.OpenURL("http://games.example/iosstatic/adv_13.html");
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -475,9 +475,4 @@ public class gg_s : MonoBehaviour
 		if (weapon_level == 4) damage = (3 + power_level / 1.5f) * 0.6f;
 		return damage;
 	}
-
-	public virtual void Main ()
-	{
-		
-	}
 }

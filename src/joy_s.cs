@@ -90,9 +90,4 @@ public class joy_s : MonoBehaviour
 	{
 		enabled = true;
 	}
-	
-	public virtual void Main ()
-	{
-		
-	}
 }

@@ -121,8 +121,4 @@ public class logo_s : MonoBehaviour
 		GUI.color = new Color(1, 1, 1, alpha);
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), black);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

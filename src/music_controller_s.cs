@@ -14,8 +14,4 @@ public class music_controller_s : MonoBehaviour
 	public virtual void Update()
 	{
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -31,8 +31,4 @@ public class rocket_rotate_s : MonoBehaviour
 	{
 		enabled = true;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

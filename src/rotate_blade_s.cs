@@ -27,8 +27,4 @@ public class rotate_blade_s : MonoBehaviour
 	{
 		enabled = true;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

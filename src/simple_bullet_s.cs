@@ -73,9 +73,4 @@ public class simple_bullet_s : MonoBehaviour
 		}
 		Destroy(gameObject);
 	}	
-
-	public virtual void Main ()
-	{
-		
-	}
 }

@@ -28,8 +28,4 @@ public class sound_s : MonoBehaviour
 	{
 		audio.volume = value;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

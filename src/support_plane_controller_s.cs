@@ -118,8 +118,4 @@ public class support_plane_controller_s : MonoBehaviour
 	{
 		enabled = true;
 	}
-
-	public virtual void Main()
-	{
-	}
 }
