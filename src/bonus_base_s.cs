@@ -25,10 +25,10 @@ public class bonus_base_s : MonoBehaviour
 		Vector3 ship = my_gg_s.transform.position;
 		if (Mathf.Abs(transform.position.z - ship.z) < 13 && Mathf.Abs(transform.position.y - ship.y) < 13)
 		{
-			((GameObject)UnityEngine.Object.Instantiate(sound_bonus, transform.position, Quaternion.Euler(0, 0, 0))).SendMessage("set_volume", UnityBuiltins.parseFloat(PlayerPrefs.GetString("sound_value")));
+			((GameObject)Instantiate(sound_bonus, transform.position, Quaternion.Euler(0, 0, 0))).SendMessage("set_volume", UnityBuiltins.parseFloat(PlayerPrefs.GetString("sound_value")));
 			my_gg_s.weapon_type = index;
 			my_gg_s.energy = 1;
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 		// A thirtieth of the distance per frame, standing still while the ship is dead.
 		if (!(my_gg_s.hp <= 0))

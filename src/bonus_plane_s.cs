@@ -24,9 +24,9 @@ public class bonus_plane_s : MonoBehaviour
 	{
 		if (collision(gameObject, my_gg_s.gameObject, 13))
 		{
-			((GameObject)UnityEngine.Object.Instantiate(sound_bonus, transform.position, Quaternion.Euler(0, 0, 0))).SendMessage("set_volume", UnityBuiltins.parseFloat(PlayerPrefs.GetString("sound_value")));
-			UnityEngine.Object.Instantiate(support_plane_controller, transform.position, Quaternion.Euler(0, 0, 0));
-			UnityEngine.Object.Destroy(gameObject);
+			((GameObject)Instantiate(sound_bonus, transform.position, Quaternion.Euler(0, 0, 0))).SendMessage("set_volume", UnityBuiltins.parseFloat(PlayerPrefs.GetString("sound_value")));
+			Instantiate(support_plane_controller, transform.position, Quaternion.Euler(0, 0, 0));
+			Destroy(gameObject);
 		}
 		float angle = Mathf.Atan2(my_gg_s.transform.position.z - transform.position.z, my_gg_s.transform.position.y - transform.position.y);
 		// A thirtieth of the distance per frame, so the pickup slows on approach.

@@ -35,7 +35,7 @@ public class bonus_rocket_controller_s : MonoBehaviour
 		if (step == 50)
 		{
 			pos = new Vector3(0, my_camera.transform.position.y + 80, my_camera.transform.position.z - 100);
-			my_rocket = (GameObject)UnityEngine.Object.Instantiate(rocket, pos, Quaternion.Euler(-45, 0, 0));
+			my_rocket = (GameObject)Instantiate(rocket, pos, Quaternion.Euler(-45, 0, 0));
 		}
 		if (step > 50 && exp_step == 0)
 		{
@@ -51,7 +51,7 @@ public class bonus_rocket_controller_s : MonoBehaviour
 			// and starts the countdown.
 			if (!(my_rocket.transform.position.y >= my_camera.transform.position.y - 100))
 			{
-				UnityEngine.Object.Destroy(my_rocket);
+				Destroy(my_rocket);
 				exp_step++;
 			}
 		}
@@ -61,8 +61,8 @@ public class bonus_rocket_controller_s : MonoBehaviour
 			if (exp_step == 10)
 			{
 				pos = new Vector3(0, my_camera.transform.position.y, my_camera.transform.position.z);
-				UnityEngine.Object.Instantiate(bonus_rocket_exp, pos, Quaternion.Euler(0, 0, 0));
-				UnityEngine.Object.Destroy(gameObject);
+				Instantiate(bonus_rocket_exp, pos, Quaternion.Euler(0, 0, 0));
+				Destroy(gameObject);
 			}
 		}
 	}

@@ -46,7 +46,7 @@ public class bonus_rocket_exp_s : MonoBehaviour
 		position3.x = 0;
 		transform.position = position3;
 		my_gg_s = GameObject.Find("gg").GetComponent("gg_s") as gg_s;
-		((GameObject)UnityEngine.Object.Instantiate(sound_exp, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0))).SendMessage("set_volume", my_gg_s.sound_value * 1.2f);
+		((GameObject)Instantiate(sound_exp, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0))).SendMessage("set_volume", my_gg_s.sound_value * 1.2f);
 	}
 
 	public virtual void Update()
@@ -76,7 +76,7 @@ public class bonus_rocket_exp_s : MonoBehaviour
 			i = 0;
 			while (i < enemies.Length)
 			{
-				UnityEngine.Object.Destroy(enemies[i]);
+				Destroy(enemies[i]);
 				i++;
 			}
 			GameObject[] bosses = GameObject.FindGameObjectsWithTag("boss");
@@ -105,7 +105,7 @@ public class bonus_rocket_exp_s : MonoBehaviour
 			alpha -= 0.15f;
 			if (!(alpha > 0))
 			{
-				UnityEngine.Object.Destroy(gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

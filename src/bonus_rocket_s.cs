@@ -24,11 +24,11 @@ public class bonus_rocket_s : MonoBehaviour
 	{
 		if (collision(gameObject, my_gg_s.gameObject, 13))
 		{
-			((GameObject)UnityEngine.Object.Instantiate(sound_bonus, transform.position, Quaternion.Euler(0, 0, 0))).SendMessage("set_volume", UnityBuiltins.parseFloat(PlayerPrefs.GetString("sound_value")));
-			UnityEngine.Object.Instantiate(bonus_rocket_controller, transform.position, transform.rotation);
+			((GameObject)Instantiate(sound_bonus, transform.position, Quaternion.Euler(0, 0, 0))).SendMessage("set_volume", UnityBuiltins.parseFloat(PlayerPrefs.GetString("sound_value")));
+			Instantiate(bonus_rocket_controller, transform.position, transform.rotation);
 			// Destroy takes effect at the end of the frame, so the homing code below still runs
 			// once this frame.
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 		float angle = Mathf.Atan2(my_gg_s.transform.position.z - transform.position.z, my_gg_s.transform.position.y - transform.position.y);
 		// Speed is a thirtieth of the distance, so the pickup moves fast when far and slows near.

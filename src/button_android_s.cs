@@ -67,23 +67,21 @@ public class button_android_s : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		x = (float)Screen.width * 0.03f;
-		y = (float)Screen.height * 0.7939969f;
-		width = (float)Screen.width * 0.2500001f;
-		height = (float)Screen.height * 0.158f;
+		x = Screen.width * 0.03f;
+		y = Screen.height * 0.7939969f;
+		width = Screen.width * 0.2500001f;
+		height = Screen.height * 0.158f;
 		mask_width = width;
 		mask_height = height;
 		mask_x = x;
 		mask_y = y;
 		if (mask_width != width)
 		{
-			float num = mask_width - width;
-			mask_x -= num / 2;
+			mask_x -= (mask_width - width) / 2;
 		}
 		if (mask_height != height)
 		{
-			float num2 = mask_height - height;
-			mask_y -= num2 / 2;
+			mask_y -= (mask_height - height) / 2;
 		}
 	}
 
@@ -99,7 +97,7 @@ public class button_android_s : MonoBehaviour
 			mouse_x = Input.mousePosition.x;
 			// GUI space has y going down while mouse and touch y go up, so y is flipped against
 			// Screen.height.
-			mouse_y = (float)Screen.height - Input.mousePosition.y;
+			mouse_y = Screen.height - Input.mousePosition.y;
 			if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
 			{
 				// Touches are only checked once a touch has begun, and activate is never cleared
@@ -113,7 +111,7 @@ public class button_android_s : MonoBehaviour
 				while (i < Input.touchCount)
 				{
 					touch_x = Input.GetTouch(i).position.x;
-					touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+					touch_y = Screen.height - Input.GetTouch(i).position.y;
 					if (touch_x > mask_x && touch_x < mask_x + mask_width && touch_y > mask_y && touch_y < mask_y + mask_height)
 					{
 						scale = 1.1f;
@@ -132,7 +130,7 @@ public class button_android_s : MonoBehaviour
 			// set scale.
 			if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
 			{
-				if ((float)Screen.height - Input.mousePosition.y > y && (float)Screen.height - Input.mousePosition.y < y + height && Input.mousePosition.x > x && Input.mousePosition.x < x + width)
+				if (Screen.height - Input.mousePosition.y > y && Screen.height - Input.mousePosition.y < y + height && Input.mousePosition.x > x && Input.mousePosition.x < x + width)
 				{
 					scale = 1.05f;
 					if (Input.GetMouseButton(0))

@@ -63,10 +63,10 @@ public class button_ios_s : MonoBehaviour
 
 	public virtual void Start()
 	{
-		x = (float)Screen.width * 0.03f;
-		y = (float)Screen.height * 0.6339989f;
-		width = (float)Screen.width * 0.2500001f;
-		height = (float)Screen.height * 0.156f;
+		x = Screen.width * 0.03f;
+		y = Screen.height * 0.6339989f;
+		width = Screen.width * 0.2500001f;
+		height = Screen.height * 0.156f;
 		mask_width = width;
 		mask_height = height;
 		mask_x = x;
@@ -75,13 +75,11 @@ public class button_ios_s : MonoBehaviour
 		// until it is made larger or smaller.
 		if (mask_width != width)
 		{
-			float num = mask_width - width;
-			mask_x -= num / 2;
+			mask_x -= (mask_width - width) / 2;
 		}
 		if (mask_height != height)
 		{
-			float num2 = mask_height - height;
-			mask_y -= num2 / 2;
+			mask_y -= (mask_height - height) / 2;
 		}
 	}
 
@@ -97,7 +95,7 @@ public class button_ios_s : MonoBehaviour
 			mouse_x = Input.mousePosition.x;
 			// Mouse and touch y count from the bottom while GUI y counts from the top, so y is
 			// flipped.
-			mouse_y = (float)Screen.height - Input.mousePosition.y;
+			mouse_y = Screen.height - Input.mousePosition.y;
 			if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
 			{
 				// Touch checks start after the first touch begins and stay on for good.
@@ -110,7 +108,7 @@ public class button_ios_s : MonoBehaviour
 				while (i < Input.touchCount)
 				{
 					touch_x = Input.GetTouch(i).position.x;
-					touch_y = (float)Screen.height - Input.GetTouch(i).position.y;
+					touch_y = Screen.height - Input.GetTouch(i).position.y;
 					if (touch_x > mask_x && touch_x < mask_x + mask_width && touch_y > mask_y && touch_y < mask_y + mask_height)
 					{
 						scale = 1.1f;
@@ -127,7 +125,7 @@ public class button_ios_s : MonoBehaviour
 			// Mouse handling applies only on Windows player or editor.
 			if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
 			{
-				if ((float)Screen.height - Input.mousePosition.y > y && (float)Screen.height - Input.mousePosition.y < y + height && Input.mousePosition.x > x && Input.mousePosition.x < x + width)
+				if (Screen.height - Input.mousePosition.y > y && Screen.height - Input.mousePosition.y < y + height && Input.mousePosition.x > x && Input.mousePosition.x < x + width)
 				{
 					scale = 1.05f;
 					if (Input.GetMouseButton(0))

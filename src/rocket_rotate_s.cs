@@ -14,7 +14,7 @@ public class rocket_rotate_s : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((GameObject)UnityEngine.Object.Instantiate(sound_rocket, transform.position, Quaternion.Euler(0, 0, 0))).SendMessage("set_volume", UnityBuiltins.parseFloat(PlayerPrefs.GetString("sound_value")));
+		((GameObject)Instantiate(sound_rocket, transform.position, Quaternion.Euler(0, 0, 0))).SendMessage("set_volume", UnityBuiltins.parseFloat(PlayerPrefs.GetString("sound_value")));
 	}
 
 	public virtual void Update()

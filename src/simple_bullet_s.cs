@@ -4,20 +4,14 @@ public class simple_bullet_s : MonoBehaviour
 {
 	public GameObject my_plane;
 	public GameObject my_camera;
-	float speed;
-	float scale;
+	float speed = 3;
+	float scale = 20;
 	public gg_s gg_s;
 	
 	public Material mat1;
 	public Material mat2;
 	public Material mat3;
 	public Material mat4;
-	
-	public simple_bullet_s ()
-	{
-		speed = 3;
-		scale = 20;
-	}
 	
 	public virtual void Start ()
 	{

@@ -20,7 +20,7 @@ public class sound_s : MonoBehaviour
 		step++;
 		if (!(step <= destroy_time))
 		{
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 	}
 

@@ -42,7 +42,7 @@ public class support_plane_controller_s : MonoBehaviour
 		if (step == 30)
 		{
 			Vector3 start_pos = new Vector3(0, my_camera.transform.position.y + 80, my_camera.transform.position.z - 120);
-			my_plane = (GameObject)UnityEngine.Object.Instantiate(plane_mesh, start_pos, Quaternion.Euler(0, 0, 0));
+			my_plane = (GameObject)Instantiate(plane_mesh, start_pos, Quaternion.Euler(0, 0, 0));
 		}
 		if (step >= 30)
 		{
@@ -72,7 +72,7 @@ public class support_plane_controller_s : MonoBehaviour
 			if (step < 185 && rel > 5)
 			{
 				rel = 0;
-				simple_bullet_s my_bullet = ((GameObject)UnityEngine.Object.Instantiate(bullet, my_plane.transform.position, Quaternion.Euler(bullet_angle, 0, 0))).GetComponent("simple_bullet_s") as simple_bullet_s;
+				simple_bullet_s my_bullet = ((GameObject)Instantiate(bullet, my_plane.transform.position, Quaternion.Euler(bullet_angle, 0, 0))).GetComponent("simple_bullet_s") as simple_bullet_s;
 				my_bullet.my_camera = my_camera;
 				my_bullet.transform.localScale = my_bullet.transform.localScale + new Vector3(1, 0, 0);
 				my_bullet.gg_s = gg_s;
@@ -103,8 +103,8 @@ public class support_plane_controller_s : MonoBehaviour
 			// of the camera.
 			if (!(my_plane.transform.position.z <= my_camera.transform.position.z + 160))
 			{
-				UnityEngine.Object.Destroy(my_plane);
-				UnityEngine.Object.Destroy(gameObject);
+				Destroy(my_plane);
+				Destroy(gameObject);
 			}
 		}
 	}
