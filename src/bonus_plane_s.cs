@@ -33,14 +33,10 @@ public class bonus_plane_s : MonoBehaviour
 		float speed = Vector2.Distance(new Vector2(my_gg_s.transform.position.z, my_gg_s.transform.position.y), new Vector2(transform.position.z, transform.position.y)) / 30;
 		if (!(my_gg_s.hp <= 0))
 		{
-			float z = transform.position.z + Mathf.Sin(angle) * speed;
 			Vector3 position = transform.position;
-			position.z = z;
+			position.z += Mathf.Sin(angle) * speed;
+			position.y += Mathf.Cos(angle) * speed;
 			transform.position = position;
-			float y = transform.position.y + Mathf.Cos(angle) * speed;
-			Vector3 position2 = transform.position;
-			position2.y = y;
-			transform.position = position2;
 		}
 	}
 

@@ -39,14 +39,10 @@ public class bonus_rocket_controller_s : MonoBehaviour
 		}
 		if (step > 50 && exp_step == 0)
 		{
-			float z = my_rocket.transform.position.z + 2.2f;
 			Vector3 position = my_rocket.transform.position;
-			position.z = z;
+			position.z += 2.2f;
+			position.y -= 2;
 			my_rocket.transform.position = position;
-			float y = my_rocket.transform.position.y - 2;
-			Vector3 position2 = my_rocket.transform.position;
-			position2.y = y;
-			my_rocket.transform.position = position2;
 			// Once the rocket is destroyed, exp_step becomes nonzero, which stops the move block
 			// and starts the countdown.
 			if (!(my_rocket.transform.position.y >= my_camera.transform.position.y - 100))

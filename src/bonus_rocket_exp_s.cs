@@ -34,17 +34,7 @@ public class bonus_rocket_exp_s : MonoBehaviour
 	public virtual void Start()
 	{
 		my_camera = GameObject.Find("camera");
-		float y = my_camera.transform.position.y - 120;
-		Vector3 position = transform.position;
-		position.y = y;
-		transform.position = position;
-		float z = my_camera.transform.position.z + 50;
-		Vector3 position2 = transform.position;
-		position2.z = z;
-		transform.position = position2;
-		Vector3 position3 = transform.position;
-		position3.x = 0;
-		transform.position = position3;
+		transform.position = new Vector3(0, my_camera.transform.position.y - 120, my_camera.transform.position.z + 50);
 		my_gg_s = GameObject.Find("gg").GetComponent("gg_s") as gg_s;
 		((GameObject)Instantiate(sound_exp, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0))).SendMessage("set_volume", my_gg_s.sound_value * 1.2f);
 	}

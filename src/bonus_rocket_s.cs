@@ -37,14 +37,10 @@ public class bonus_rocket_s : MonoBehaviour
 		// Stops homing once the player's hp is 0 or less.
 		if (!(my_gg_s.hp <= 0))
 		{
-			float z = transform.position.z + Mathf.Sin(angle) * speed;
 			Vector3 position = transform.position;
-			position.z = z;
+			position.z += Mathf.Sin(angle) * speed;
+			position.y += Mathf.Cos(angle) * speed;
 			transform.position = position;
-			float y = transform.position.y + Mathf.Cos(angle) * speed;
-			Vector3 position2 = transform.position;
-			position2.y = y;
-			transform.position = position2;
 		}
 	}
 

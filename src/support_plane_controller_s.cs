@@ -50,21 +50,16 @@ public class support_plane_controller_s : MonoBehaviour
 			// of the height gap to camera plus 30 each frame, then cruises at 0.4.
 			if (!(my_camera.transform.position.z - my_plane.transform.position.z <= 10))
 			{
-				float z = my_plane.transform.position.z + (my_camera.transform.position.z - my_plane.transform.position.z) / 20;
 				Vector3 position = my_plane.transform.position;
-				position.z = z;
+				position.z += (my_camera.transform.position.z - position.z) / 20;
+				position.y += (my_camera.transform.position.y + 30 - position.y) / 10;
 				my_plane.transform.position = position;
-				float y = my_plane.transform.position.y + (my_camera.transform.position.y + 30 - my_plane.transform.position.y) / 10;
-				Vector3 position2 = my_plane.transform.position;
-				position2.y = y;
-				my_plane.transform.position = position2;
 			}
 			else
 			{
-				float z2 = my_plane.transform.position.z + 0.4f;
-				Vector3 position3 = my_plane.transform.position;
-				position3.z = z2;
-				my_plane.transform.position = position3;
+				Vector3 position = my_plane.transform.position;
+				position.z += 0.4f;
+				my_plane.transform.position = position;
 			}
 			rel++;
 			// A bullet every sixth frame. The angle rises by 6 per shot until frame 80, then
@@ -89,15 +84,11 @@ public class support_plane_controller_s : MonoBehaviour
 		if (step > 200)
 		{
 			speed_z += 0.1f;
-			float z3 = my_plane.transform.position.z + speed_z;
-			Vector3 position4 = my_plane.transform.position;
-			position4.z = z3;
-			my_plane.transform.position = position4;
 			speed_y += 0.03f;
-			float y2 = my_plane.transform.position.y + speed_y;
-			Vector3 position5 = my_plane.transform.position;
-			position5.y = y2;
-			my_plane.transform.position = position5;
+			Vector3 position = my_plane.transform.position;
+			position.z += speed_z;
+			position.y += speed_y;
+			my_plane.transform.position = position;
 			my_plane.transform.Rotate(0, 0, speed_y * 10);
 			// Both the plane and the controller are removed once the plane is more than 160 ahead
 			// of the camera.
