@@ -431,33 +431,33 @@ public class gg_s : MonoBehaviour
 		my_mesh1.transform.Rotate(0,0,30);
 		float my_speed_y = pre_y - transform.position.y;
 		
-		bool is_pressed = false;
+		bool level_out = false;
 		// A vertical move of more than 1 unit per frame banks the ship toward ±45°. Otherwise it
 		// eases back to level.
 		if (my_speed_y < -1) @base.transform.rotation = Quaternion.Slerp(@base.transform.rotation, Quaternion.Euler(0, 0, 45), 0.05f);
-		else is_pressed = true;
+		else level_out = true;
 		
 		if (my_speed_y > 1) {
-			is_pressed = false;
+			level_out = false;
 			@base.transform.rotation = Quaternion.Slerp(@base.transform.rotation, Quaternion.Euler(0, 0, -45), 0.05f);
 		}
-		else if (my_speed_y >= -1) is_pressed = true;
+		else if (my_speed_y >= -1) level_out = true;
 		
-		if (is_pressed == true) @base.transform.rotation = Quaternion.Slerp(@base.transform.rotation, Quaternion.Euler(0,0,0), 0.05f);
+		if (level_out == true) @base.transform.rotation = Quaternion.Slerp(@base.transform.rotation, Quaternion.Euler(0,0,0), 0.05f);
 		
 		float my_speed_z = pre_z - transform.position.z;
 		
-		bool is_pressed2 = false;
+		bool level_out2 = false;
 		if (my_speed_z < -1) transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(60,0, 0), 0.05f);
-		else is_pressed2 = true;
+		else level_out2 = true;
 		
 		if (my_speed_z > 1) {
-			is_pressed2 = false;
+			level_out2 = false;
 			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(-10, 0, 0), 0.05f);
 		}
-		else if (my_speed_z >= -1) is_pressed2 = true;
+		else if (my_speed_z >= -1) level_out2 = true;
 		
-		if (is_pressed2 == true) transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0,0,0), 0.05f);
+		if (level_out2 == true) transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0,0,0), 0.05f);
 		
 		pre_y = transform.position.y;
 		pre_z = transform.position.z;

@@ -25,9 +25,9 @@ public class logo_s : MonoBehaviour
 
 	private string path = null;
 
-	private int one = 0;
+	private int has_logo1 = 0;
 
-	private int two = 0;
+	private int has_logo2 = 0;
 
 	public virtual IEnumerator Start()
 	{
@@ -43,7 +43,7 @@ public class logo_s : MonoBehaviour
 		}
 		if (File.Exists(path + "/logo" + "/" + "fgd1024black.jpg"))
 		{
-			one = 1;
+			has_logo1 = 1;
 			WWW www1 = new WWW("file://" + path + "/logo" + "/" + "fgd1024black.jpg");
 			// The file loads in the background; its texture is read once the load is done.
 			yield return www1;
@@ -51,18 +51,18 @@ public class logo_s : MonoBehaviour
 		}
 		if (File.Exists(path + "/logo" + "/" + "gt1024.jpg"))
 		{
-			two = 1;
+			has_logo2 = 1;
 			WWW www2 = new WWW("file://" + path + "/logo" + "/" + "gt1024.jpg");
 			yield return www2;
 			logo2 = www2.texture;
 		}
 		// With no first logo, rel starts at 270 and skips straight to the second logo's fade.
-		if (one == 0)
+		if (has_logo1 == 0)
 		{
 			rel = 270;
 		}
 		// With neither file present, the menu loads at once.
-		if (one == 0 && two == 0)
+		if (has_logo1 == 0 && has_logo2 == 0)
 		{
 			Application.LoadLevel("base_menu");
 		}
@@ -83,7 +83,7 @@ public class logo_s : MonoBehaviour
 		if (rel > 200 && rel < 250)
 		{
 			alpha += 0.05f;
-			if (two == 0 && !(alpha <= 1))
+			if (has_logo2 == 0 && !(alpha <= 1))
 			{
 				Application.LoadLevel("base_menu");
 			}
