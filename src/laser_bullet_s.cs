@@ -68,7 +68,6 @@ right_plane.transform.localRotation=Quaternion.Euler(0,90,Random.value*360);
 	}
 	//НАращиваем значения на ректор.
 	transform.localScale=new Vector3(1,scale2,scale);
-transform.localScale=new Vector3(1,scale2,scale);
 	my_plane2.renderer.material.mainTextureOffset=new Vector2(tile_x,0);
 	my_plane.renderer.material.mainTextureOffset=new Vector2(tile_x,0);
 	plane_up.renderer.material.mainTextureOffset=new Vector2(tile_x,0);
